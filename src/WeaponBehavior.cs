@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class WeaponBehavior : MonoBehaviour
+{
+	// Whether the player owns this weapon; set in the scene.
+	public bool haveWeapon;
+}
