@@ -63,14 +63,14 @@ namespace UnityEngine
 			if (load != null)
 				load.progress = Math.Min(1, load.progress + 0.5f);
 			var due = timers.ToArray();
-			var live = objects.SelectMany(o => o.components).OfType<Behaviour>().ToArray();
-			foreach (var b in live)
+			var behaviours = objects.SelectMany(o => o.components).OfType<Behaviour>().ToArray();
+			foreach (var b in behaviours)
 				if (!b.started && Live(b))
 				{
 					b.started = true;
 					Send(b, "Start", null);
 				}
-			foreach (var b in live)
+			foreach (var b in behaviours)
 				if (b.started && Live(b))
 					Send(b, "Update", null);
 			foreach (var t in due)
