@@ -20,7 +20,7 @@ public class LevelControl : MonoBehaviour
 	
 	public GameObject levelSliderObj;
 	Slider levelSlider;
-	AsyncOperation level;
+	AsyncOperation levelLoading;
 	
 	public GameStatus gameStatus = GameStatus.Playing;
 	int weapon;
@@ -77,9 +77,9 @@ public class LevelControl : MonoBehaviour
 		reloadRect = playDialog.transform.GetChild(playDialog.transform.childCount
 - 2).GetComponent<RectTransform>();
 
-		if(level != null)
+		if(levelLoading != null)
 		{
-			levelSlider.value = level.progress;	
+			levelSlider.value = levelLoading.progress;	
 		}
 		// Paused or objective states scale time to 0.01 or less, which freezes the countdown
 		// display.
@@ -118,15 +118,15 @@ public class LevelControl : MonoBehaviour
 	/// </summary>
 	public void CanSwitchCheck()
 	{
-		int activeChildren = 0;
+		int ownedWeapons = 0;
 		for (int i = 0; i < playerWeapons.weaponOrder.Length; i++) 
 		{
 			if(playerWeapons.weaponOrder[i].GetComponent<WeaponBehavior>().haveWeapon)
 			{
-				activeChildren++;
+				ownedWeapons++;
 			}
 		}
-		if(activeChildren > 1)
+		if(ownedWeapons > 1)
 		{ 
 			canSwitch = true;
 		}
@@ -143,16 +143,16 @@ public class LevelControl : MonoBehaviour
 .GetComponent<Button>().interactable = canSwitch;
 	}
 	
-	string GetTimeString(float levelTimer)
+	string GetTimeString(float timeLeft)
 	{
-		if(levelTimer <= 0)
+		if(timeLeft <= 0)
 		{
 			return "00:00";
 		}
 		
 		// Example: 75.4 seconds gives 1 minute and 15 seconds, shown as "01:15".
-		float minutes = Mathf.Floor(levelTimer/60.0f);
-		float seconds = Mathf.Floor(levelTimer%60.0f);
+		float minutes = Mathf.Floor(timeLeft/60.0f);
+		float seconds = Mathf.Floor(timeLeft%60.0f);
 		
 		return string.Empty 
 			+ (minutes < 10 ? "0" : string.Empty) + minutes
@@ -168,7 +168,7 @@ public class LevelControl : MonoBehaviour
 	{
 		#region Status Change
 		// Once a scene load has started, every further status change is ignored.
-		if(gs == gameStatus || level != null)
+		if(gs == gameStatus || levelLoading != null)
 			return;
 
 		print("GameStatusChanged to " + gs+" and time scale is " + Time.timeScale);
@@ -391,7 +391,7 @@ text = string.Empty + cashBonus;
 	void LevelLoader(int levelIndex)
 	{
 		levelSliderObj.SetActive (true);
-		level = Application.LoadLevelAsync (levelIndex);
+		levelLoading = Application.LoadLevelAsync (levelIndex);
 		if(Time.timeScale < 1)
 		{
 			Time.timeScale = 1;
@@ -420,15 +420,15 @@ text = string.Empty + cashBonus;
 		GetComponent<PlayerGUIControls>().health.value = 0;
 		GetComponent<PlayerGUIControls>().enabled = false;
 		
-		GameObject rifleObj = Camera.main.transform.parent.gameObject;
-		GameObject dir = new GameObject("Camera Parent");
-		rifleObj.transform.parent = null;
-		dir.transform.position = rifleObj.transform.position;
-		dir.transform.rotation = rifleObj.transform.rotation;
-		dir.transform.parent = rifleObj.transform.parent;
-		rifleObj.transform.parent = dir.transform;
-		rifleObj.GetComponent<Animator>().enabled = true;
-		rifleObj.transform.GetChild(0).gameObject.GetComponent<MotionBlur>().enabled = true;
+		GameObject cameraRig = Camera.main.transform.parent.gameObject;
+		GameObject cameraParent = new GameObject("Camera Parent");
+		cameraRig.transform.parent = null;
+		cameraParent.transform.position = cameraRig.transform.position;
+		cameraParent.transform.rotation = cameraRig.transform.rotation;
+		cameraParent.transform.parent = cameraRig.transform.parent;
+		cameraRig.transform.parent = cameraParent.transform;
+		cameraRig.GetComponent<Animator>().enabled = true;
+		cameraRig.transform.GetChild(0).gameObject.GetComponent<MotionBlur>().enabled = true;
 
 		
 	}
