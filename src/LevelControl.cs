@@ -255,7 +255,7 @@ public class LevelControl : MonoBehaviour
 				
 				// The mission result banner lives for 3 seconds, and the dialog opens 0.1 seconds
 				// after it goes.
-				Destroy(((GameObject)(Instantiate(MissionResponse))) as GameObject, 3f);
+				Destroy(Instantiate(MissionResponse), 3f);
 				Invoke("ChangeDialogStatus", 3.1f);	
 				
 				break;
@@ -269,7 +269,7 @@ public class LevelControl : MonoBehaviour
 				playDialog.SetActive(false);
 				joystick.SetActive(false);
 
-				Destroy(((GameObject)(Instantiate(MissionResponse))) as GameObject, 3f);
+				Destroy(Instantiate(MissionResponse), 3f);
 				Invoke("ChangeDialogStatus", 3.1f);
 				
 				break;

@@ -10,7 +10,7 @@ public class PlaySound : MonoBehaviour {
 	{
 		// The AudioSource on this object is the shared background music source for all the static
 		// helpers.
-		audioEffect = transform.gameObject.audio;
+		audioEffect = gameObject.audio;
 		BgMusicCheck();
 	}
 	public static void PlayEffect(AudioSource audioSrc, AudioClip clip, float volume = 1)
