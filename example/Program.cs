@@ -29,7 +29,7 @@ while (!Engine.quit && (line = Console.ReadLine()) != null)
 		{
 			foreach (var root in Engine.objects.Where(o => o.transform.parent == null))
 				Show(root.transform, "");
-			Console.WriteLine("music " + (PlaySound.audioEffect && PlaySound.audioEffect.isPlaying ? "playing" : "off") + ", banner " + (AdsManager.bannerShown ? "up" : "down"));
+			Console.WriteLine("music " + (PlaySound.bgMusic && PlaySound.bgMusic.isPlaying ? "playing" : "off") + ", banner " + (AdsManager.bannerShown ? "up" : "down"));
 		}
 		else
 			GameObject.Find(words[0]).SendMessage(words[1], words.ElementAtOrDefault(2));

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PlaySound : MonoBehaviour {
 
-	public static AudioSource audioEffect;
+	public static AudioSource bgMusic;
 
 	public AudioClip buttonClickSound;
 	// Use this for initialization
@@ -10,7 +10,7 @@ public class PlaySound : MonoBehaviour {
 	{
 		// The AudioSource on this object is the shared background music source for all the static
 		// helpers.
-		audioEffect = gameObject.audio;
+		bgMusic = gameObject.audio;
 		BgMusicCheck();
 	}
 	public static void PlayEffect(AudioSource audioSrc, AudioClip clip, float volume = 1)
@@ -35,20 +35,20 @@ public class PlaySound : MonoBehaviour {
 		{
 			// The null check applies only to Play; Pause here and in PauseBgMusic assumes Start
 			// has already run.
-			if(audioEffect)
+			if(bgMusic)
 			{
-				audioEffect.Play();
+				bgMusic.Play();
 			}
 		}
 		else
 		{
-			audioEffect.Pause();	
+			bgMusic.Pause();	
 		}
 	}
 
 	public static void PauseBgMusic()
 	{
-		audioEffect.Pause ();
+		bgMusic.Pause ();
 	}
 	
 	public void PlayButtonSound()

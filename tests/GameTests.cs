@@ -91,7 +91,7 @@ public class GameTests
 		Open(1);
 		Escape();
 		Assert.True(Obj("Quit Panel").activeSelf);
-		Assert.False(PlaySound.audioEffect.isPlaying);
+		Assert.False(PlaySound.bgMusic.isPlaying);
 		Escape();
 		Assert.False(Obj("Quit Panel").activeSelf);
 		Assert.True(Obj("Home Panel").activeSelf);
@@ -100,7 +100,7 @@ public class GameTests
 		Assert.False(Obj("Level Panel").activeSelf);
 		Assert.True(Obj("Home Panel").activeSelf);
 		Send("Menu Events", "quitNoButton_Click");
-		Assert.True(PlaySound.audioEffect.isPlaying);
+		Assert.True(PlaySound.bgMusic.isPlaying);
 		Send("Menu Events", "quitYesButton_Click");
 		Assert.True(Engine.quit);
 	}
@@ -112,7 +112,7 @@ public class GameTests
 		Assert.Contains("plays button click", Output(() => Send("Sound", "PlayButtonSound")));
 		Send("Menu Events", "backgroundSoundButton_Click");
 		Assert.Equal(0, PlayerPrefs.GetInt("BackgroundSound"));
-		Assert.False(PlaySound.audioEffect.isPlaying);
+		Assert.False(PlaySound.bgMusic.isPlaying);
 		Send("Menu Events", "musicSoundButton_Click");
 		Assert.DoesNotContain("plays", Output(() => Send("Sound", "PlayButtonSound")));
 		Open(1);
