@@ -15,7 +15,7 @@ public class MenuGUIEvents : MonoBehaviour
 	public Text levelCash;
 
 	AsyncOperation levelLoading;
-	int LevelToBeLoaded = -1, levelCount;
+	int LevelToBeLoaded = -1, levelsCleared;
 
 	public GameObject [] levelLocks;
 	public GameObject startcheck;
@@ -24,19 +24,19 @@ public class MenuGUIEvents : MonoBehaviour
 		if (PlayerPrefs.HasKey("LevelsCleared"))
 		{
 			
-			levelCount = PlayerPrefs.GetInt("LevelsCleared");
+			levelsCleared = PlayerPrefs.GetInt("LevelsCleared");
 		}
 		else
 		{
 
-			levelCount = 0;
+			levelsCleared = 0;
 
 			// level 1 will remain unlocked 
 		}
 
 		// Each cleared level unlocks one lock entry. levelLocks must have at least LevelsCleared
 		// entries.
-		for (int i = 0; i < levelCount; i++) 
+		for (int i = 0; i < levelsCleared; i++) 
 		{
 			levelLocks[i].SetActive(false);
 		}
@@ -83,7 +83,7 @@ public class MenuGUIEvents : MonoBehaviour
 
 		// Levels up to LevelsCleared + 2 can start. LevelToBeLoaded is a scene index, one more
 		// than the level number.
-		if(LevelToBeLoaded <= levelCount + 2)
+		if(LevelToBeLoaded <= levelsCleared + 2)
 		{ 
 			startcheck.SetActive (true);
 		}
@@ -143,14 +143,14 @@ public class MenuGUIEvents : MonoBehaviour
 	}
 	
 	#region BUTTON EVENTS
-	public void levelButton_Click(int LoadLevel)
+	public void levelButton_Click(int levelNumber)
 	{
 		// Level numbers start at 1: the scene index is the level plus 1, and the sprite index is
 		// the level minus 1.
-		LevelToBeLoaded = LoadLevel + 1;
-		objectiveDialog.GetComponent<Image> ().sprite = objectivesBG [LoadLevel - 1];
+		LevelToBeLoaded = levelNumber + 1;
+		objectiveDialog.GetComponent<Image> ().sprite = objectivesBG [levelNumber - 1];
 		// The shown objective value is 800 + 200 per level, e.g. level 3 shows 1400.
-		objectiveDialog.transform.GetChild (2).GetComponent<Text> ().text = string.Empty + (800 + LoadLevel*200);
+		objectiveDialog.transform.GetChild (2).GetComponent<Text> ().text = string.Empty + (800 + levelNumber*200);
 		objectiveDialog.SetActive (true);
 		UpdateLevelScrollStatus (false);
 	}
@@ -166,7 +166,7 @@ public class MenuGUIEvents : MonoBehaviour
 	}
 	public void levelStartButton_Click()
 	{
-		if(LevelToBeLoaded <= levelCount + 2)
+		if(LevelToBeLoaded <= levelsCleared + 2)
 		{
 			env.SetActive(true);
 			levelLoading = Application.LoadLevelAsync(LevelToBeLoaded);
