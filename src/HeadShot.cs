@@ -6,7 +6,7 @@ public class HeadShot : MonoBehaviour
 	public AudioClip headshotSound;
 	public CharacterDamage chrDmg;
 
-	PlayerWeapons pw;
+	PlayerWeapons playerWeapons;
 	
 	// Use this for initialization
 	void Start ()
@@ -18,14 +18,14 @@ public class HeadShot : MonoBehaviour
 			chrDmg = transform.parent.parent.parent.parent.parent.parent
 .GetComponent<CharacterDamage>();
 		}
-		pw = GameObject.Find("FPS Weapons").GetComponent<PlayerWeapons>();
+		playerWeapons = GameObject.Find("FPS Weapons").GetComponent<PlayerWeapons>();
 	}
 	
 	void ApplyDamage(float damage)
 	{
 		// Headshots do nothing while weapon slot 1 is selected or the zombie is already
 		// dissolving.
-		if (pw.childNum == 1 || chrDmg.IsDissolving ())
+		if (playerWeapons.childNum == 1 || chrDmg.IsDissolving ())
 		{
 			return;
 		}
