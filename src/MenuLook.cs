@@ -8,10 +8,9 @@ public class MenuLook : MonoBehaviour
 	public float maximumX = 360f;
 
 	/// <summary>
-	/// positionX is a speed that drifts slowly. newPos is the offset it adds up, held within
-	/// minimumX..maximumX.
+	/// speedX drifts slowly. offsetX is the offset it adds up, held within minimumX..maximumX.
 	/// </summary>
-	private float positionX;
+	private float speedX;
 
 	public static bool canScroll = true;
 
@@ -19,41 +18,40 @@ public class MenuLook : MonoBehaviour
 
 	private Vector3 originalposition;
 
-	private float newPos;
+	private float offsetX;
 
 	void Update()
 	{
 		if (canScroll) {
 
-			positionX = ClampAngle (positionX, minimumX, maximumX);
+			speedX = ClampAngle (speedX, minimumX, maximumX);
 		
 			// The offset is applied to the starting position, which is kept unchanged between
 			// frames.
-			newPos += positionX * 1;
+			offsetX += speedX;
 
-			Vector3 temp = originalposition;
-			originalposition.x = originalposition.x + newPos;
-			transform.localPosition = originalposition;
-			originalposition = temp;
+			Vector3 position = originalposition;
+			position.x += offsetX;
+			transform.localPosition = position;
 		
 			if (autoLookForward) {
-				positionX -= ((0.1f * sensitivityX) * Time.deltaTime) / 50;
+				speedX -= ((0.1f * sensitivityX) * Time.deltaTime) / 50;
 			} else {
-				positionX += ((0.1f * sensitivityX) * Time.deltaTime) / 50;
+				speedX += ((0.1f * sensitivityX) * Time.deltaTime) / 50;
 			}
 
 			// At either end the speed resets and the drift turns around.
-			if (newPos > maximumX) {
-				positionX = 0;
+			if (offsetX > maximumX) {
+				speedX = 0;
 				autoLookForward = true;
-				newPos = maximumX;
+				offsetX = maximumX;
 
 			}
 
-			if (newPos < minimumX) {
-				positionX = 0;
+			if (offsetX < minimumX) {
+				speedX = 0;
 				autoLookForward = false;
-				newPos = minimumX;
+				offsetX = minimumX;
 			}
 		} 
 	}
